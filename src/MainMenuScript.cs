@@ -268,7 +268,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     }
 	public void RemoveAdsMech()
 	{
-		PlayerPrefs.SetInt("Ads", 1);
+		PlayerPrefs.SetInt("removeAds", 1);
 		RemoveAds.GetComponent<Button>().interactable=false;
 		AdsUtility.removeAds();
 	}
