@@ -22,7 +22,7 @@ public static class Program
 
 public static class Commands
 {
-	/// <summary>Runs one command: click, wait, enter, exit, hit, key, mouse or show.</summary>
+	/// <summary>Runs one command: click, wait, enter, exit, hit, key, mouse, focus or show.</summary>
 	public static void Run(string line, TextWriter output)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -60,6 +60,10 @@ public static class Commands
 				break;
 			case "mouse" when words.Length == 3:
 				EngineHost.Mouse(float.Parse(words[1]), float.Parse(words[2]));
+				break;
+			case "focus" when words.Length == 2:
+				EngineHost.Focus(bool.Parse(words[1]));
+				EngineHost.Frame();
 				break;
 			case "show":
 				Show(output);

@@ -147,6 +147,13 @@ namespace UnityEngine
 			nextMouse = true;
 		}
 
+		/// <summary>The phone's part: the app gains or loses focus.</summary>
+		public static void Focus(bool focus)
+		{
+			foreach (MonoBehaviour b in Live().ToList())
+				Send(b, "OnApplicationFocus", focus);
+		}
+
 		/// <summary>The physics engine's part: other's collider enters the trigger zone.</summary>
 		public static void Enter(GameObject zone, GameObject other)
 		{
