@@ -277,11 +277,13 @@ public static class Scenes
 		Clips(fakeCar, ("Take 001", 3));
 		Clips(passenger, ("Take 001", 3));
 		GameObject destination = O("Destination", tag: "Destination");
+		destination.transform.position = new Vector3(0, 0, 300);
 		ParkingScript parking = Zone<ParkingScript>(destination);
 		parking.parkingfill = C<Image>("ParkingFill", canvas);
 		parking.parkingfill.sprite = Blank("parkingFill");
 
 		GameObject dropOff = O("DropOff", null, false);
+		dropOff.transform.position = new Vector3(-40, 0, 80);
 		DropPassenger drop = Zone<DropPassenger>(dropOff);
 		(drop.parkingfill, drop.PlayerTaxi, drop.FakeCar, drop.MainCamera, drop.PassengerPickingCamera, drop.Passenger, drop.Arrow)
 			= (C<Image>("DropFill", canvas), car, fakeCar, cameraObject, pickupCamera, passenger, game.Arrow);
@@ -290,6 +292,7 @@ public static class Scenes
 		(pickup.parkingfill, pickup.PlayerTaxi, pickup.FakeCar, pickup.MainCamera, pickup.PassengerPickingCamera, pickup.Passenger, pickup.arrow)
 			= (C<Image>("PickupFill", canvas), car, fakeCar, cameraObject, pickupCamera, passenger, game.Arrow);
 		pickup.DropPosition = dropOff;
+		pickup.transform.position = new Vector3(30, 0, 30);
 		arrow.targets = new[] { pickup.transform, destination.transform };
 
 		GameObject finalParking = O("FinalParking", null, false), finalTruck = O("FinalTruck", null, false);
