@@ -39,7 +39,7 @@ public class LoadingScript : MonoBehaviour
 	public void SyncLoadLevel(string levelName)
 	{
 		async= Application.LoadLevelAsync(levelName);
-		Load();
+		StartCoroutine(Load());
 	}
 	
 	IEnumerator Load()

@@ -522,4 +522,17 @@ public class GameplayTests : GameTest
 		Play("mouse 640 719", "wait 0.04");
 		Assert.Equal(target, Get("ClickTarget").transform.position);
 	}
+
+	[Fact]
+	public void MusicOffSilencesTheEngineAndSoundOffTheBrakes()
+	{
+		Menu();
+		Play("click MainMenuScript musicFunction", "click MainMenuScript SoundFunction");
+		Level(1);
+		Assert.False(Playing("BUS") || Get<BusEngineSoundHandler>("BUS").enabled);
+		Assert.Equal(0, Get<AudioSource>("BrakeSound").volume);
+		Assert.False(Active("Sound"));
+		Play("click GameplayManager pauseButtonClicked", "click DashBoard HornButtonClicked");
+		Assert.False(Playing("ButtonClickSound") || Playing("HornSound"));
+	}
 }

@@ -115,11 +115,13 @@ public class MenuTests : GameTest
 	public void RemovedAdsKeepTheButtonHiddenAndShowNoAds()
 	{
 		Menu();
-		Play("click MainMenuScript RemoveAdsMech");
+		Assert.True(Active("RemoveAds"));
+		PELDERIXInAppPurchases.answerPaidForTest = true;
+		Play("click oneScene FreeMode", "click BusSelection unlockEveryThing");
 		Assert.False(Get<Button>("RemoveAds").interactable);
 		EngineHost.Load(1);
 		EngineHost.Log.Clear();
-		Play("wait 0.1", "click BusSelection BackButtonClicked");
+		Play("wait 0.1", "click oneScene FreeMode", "click BusSelection BackButtonClicked");
 		Assert.False(Active("RemoveAds"));
 		Assert.False(Logged("Ads: interstitial"));
 	}

@@ -43,7 +43,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		public static int Range(int min, int max) => max <= min ? min : EngineHost.random.Next(min, max);
-		public static float Range(float min, float max) => min + (float)EngineHost.random.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + EngineHost.random.Next(0, (1 << 24) + 1) / (float)(1 << 24) * (max - min);
 	}
 
 	public enum KeyCode { None, Escape, Space, Return }
