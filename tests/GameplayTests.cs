@@ -404,7 +404,7 @@ public class GameplayTests : GameTest
 		Play("wait 2.1");
 		Assert.True(EngineHost.GetBool(Get<Animator>("Gate"), "GateOpen") && Get<Animator>("DoorA").enabled);
 		Play("wait 1");
-		Assert.Equal(1, Get("GateVoice1").GetComponent<AudioSource>().isPlaying ? 1 : Playing("GateVoice2") ? 1 : 0);
+		Assert.Single(new[] { "GateVoice1", "GateVoice2" }, Playing);
 		Play("exit EntranceGate BUS");
 		Assert.True(!EngineHost.GetBool(Get<Animator>("Gate"), "GateOpen") && EngineHost.GetBool(Get<Animator>("DoorA"), "Close"));
 		Play("wait 2.1");

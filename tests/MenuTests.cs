@@ -22,7 +22,7 @@ public class MenuTests : GameTest
 		Assert.True(Active("SoundOn") && !Active("SoundOff") && !Active("MusicOn"));
 		Assert.True(Playing("MenuMusic") && Get<AudioSource>("MenuMusic").loop);
 		Assert.True(!Active("RateUS") && !Active("moregames (1)") && !Active("UnlockAllLevels") && !Active("cash5000"));
-		Assert.Equal(Vector3.zero.x, Get("Unlock every thing").transform.localScale.x);
+		Assert.Equal(0, Get("Unlock every thing").transform.localScale.x);
 		Assert.True(Active("RemoveAds") && !Active("RateDialog") && Active("PlayButton"));
 		Transform tip = Get("Bg").transform.Find("Text");
 		Assert.Equal("客服QQ：10000000", tip.GetComponent<Text>().text);

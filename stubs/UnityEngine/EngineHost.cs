@@ -54,6 +54,8 @@ namespace UnityEngine
 			gameTime = realTime = 0;
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
+			RenderSettings.ambientLight = default;
+			QualitySettings.level = 3;
 			random = new System.Random(1);
 			HasQuit = false;
 			ActiveScene = "";
