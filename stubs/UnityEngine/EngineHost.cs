@@ -94,9 +94,7 @@ namespace UnityEngine
 					b.started = true;
 					Send(b, "Start");
 				}
-			foreach (MonoBehaviour b in Live().Where(b => b.started).ToList())
-				if (b.live)
-					Send(b, "Update");
+			Broadcast("Update");
 			foreach (var call in invokes.Where(i => i.due <= gameTime).ToList())
 			{
 				invokes.Remove(call);
@@ -112,13 +110,9 @@ namespace UnityEngine
 			foreach (Animator animator in All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Animator>().ToList())
 				if (animator.enabled)
 					animator.Tick(Time.deltaTime);
-			foreach (MonoBehaviour b in Live().Where(b => b.started).ToList())
-				if (b.live)
-					Send(b, "LateUpdate");
+			Broadcast("LateUpdate");
 			Event.current.type = EventType.Repaint;
-			foreach (MonoBehaviour b in Live().Where(b => b.started).ToList())
-				if (b.live)
-					Send(b, "OnGUI");
+			Broadcast("OnGUI");
 
 			foreach (Object obj in doomed.ToList())
 				Remove(obj);
@@ -132,6 +126,14 @@ namespace UnityEngine
 					pendingOperation.progress = 1;
 				pendingOperation = null;
 			}
+		}
+
+		/// <summary>Sends a frame message to every started behaviour that is still enabled when its turn comes.</summary>
+		static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour b in Live().Where(b => b.started).ToList())
+				if (b.live)
+					Send(b, message);
 		}
 
 		/// <summary>Runs frames at 30 a second for the given number of seconds.</summary>
