@@ -500,7 +500,8 @@ public class GameplayTests : GameTest
 		Assert.Equal((640f, 360f), (general.Utils.percX(480), general.Utils.percY(320)));
 		Assert.Equal(106.67f, general.Utils.getMultiResX(90), 2);
 		Assert.Equal(75.94f, general.Utils.getMultiResY(90), 2);
-		Assert.Equal(new Vector3(106.67f, 2, 3).ToString(), general.Utils.getVector3(new Vector3(90, 2, 3)).ToString());
+		Vector3 scaled = general.Utils.getVector3(new Vector3(90, 2, 3));
+		Assert.Equal((106.67f, 2f, 3f), ((float)System.Math.Round(scaled.x, 2), scaled.y, scaled.z));
 		var t = new GameObject("Scaled").transform;
 		t.localScale = new Vector3(1.5f, 1, 1);
 		t.localPosition = new Vector3(90, 5, 0);

@@ -156,8 +156,7 @@ namespace UnityEngine
 				hitInfo = new RaycastHit
 				{
 					point = ray.origin + ray.direction * enter,
-					normal = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0),
-					collider = box
+					normal = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0)
 				};
 			}
 			return nearest < float.MaxValue;
@@ -171,7 +170,7 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 	}
 
-	public enum LightShadows { None, Hard, Soft }
+	public enum LightShadows { None, Soft }
 
 	public class Light : Behaviour
 	{
@@ -237,7 +236,7 @@ namespace UnityEngine
 
 	public class Font : Object { }
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 }
 
 namespace UnityEngine.UI

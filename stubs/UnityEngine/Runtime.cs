@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
 		public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
 		public static void SetInt(string key, int value) => values[key] = value;
-		public static void SetFloat(string key, float value) => values[key] = value;
 		public static void SetString(string key, string value) => values[key] = value;
 		public static void DeleteAll() => values.Clear();
 	}
@@ -46,7 +45,7 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + EngineHost.random.Next(0, (1 << 24) + 1) / (float)(1 << 24) * (max - min);
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -145,7 +144,7 @@ namespace UnityEngine
 		public string name { get; internal set; }
 	}
 
-	public enum EventType { Repaint, Layout }
+	public enum EventType { Layout, Repaint }
 
 	public class Event
 	{
@@ -172,7 +171,6 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static void LoadScene(int sceneBuildIndex) => EngineHost.LoadScene(sceneBuildIndex);
-		public static void LoadScene(string sceneName) => EngineHost.LoadScene(sceneName);
 		public static Scene GetActiveScene() => new Scene { name = EngineHost.ActiveScene };
 	}
 }
