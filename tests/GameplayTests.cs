@@ -61,8 +61,9 @@ public class GameplayTests : GameTest
 	public void TimeOverShowsTheFailDialog()
 	{
 		GameplayScript game = Level(1);
-		game.totalTime = 0.01f;
-		Play("wait 0.1");
+		Play("wait 119.5");
+		Assert.False(Active("LevelFailDialog"));
+		Play("wait 0.5");
 		Assert.True(Active("LevelFailDialog") && !Active("DashBoard") && !Active("TimeBar") && Playing("LevelFailSound"));
 		Assert.Equal("你没有再指定时间完成任务，时间结束!", game.GameOverText.text);
 		Assert.True(game.isGameComplete && Logged("Analytics: level failed 1"));
@@ -73,10 +74,11 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void OutOfFuelShowsTheFuelDialogAndStopsTheEngine()
 	{
-		GameplayScript game = Level(1);
+		GameplayScript game = Level(25);
 		Assert.True(Playing("BUS"));
-		game.GasFiller.fillAmount = 0.0001f;
-		Play("wait 0.1");
+		Play("wait 499.5");
+		Assert.False(Active("LevelFailFuelDialog"));
+		Play("wait 0.5");
 		Assert.True(Active("LevelFailFuelDialog") && !Active("DashBoard") && !Playing("BUS") && !Active("LevelFailDialog"));
 	}
 
@@ -84,13 +86,11 @@ public class GameplayTests : GameTest
 	public void VideoGivesSixtySecondsAndNoEndsTheLevel()
 	{
 		GameplayScript game = Level(1);
-		Get("WatchVideoDialogue").SetActive(true);
 		Play("click GameplayManager watchvideoClicked");
 		Assert.Equal(60, game.totalTime, 0);
-		Assert.False(Active("WatchVideoDialogue") || game.isGameComplete);
-		Get("WatchVideoDialogue").SetActive(true);
+		Assert.False(game.isGameComplete);
 		Play("click GameplayManager NoWatchVideoClicked");
-		Assert.True(Active("LevelFailDialog") && game.isGameComplete && !Active("WatchVideoDialogue"));
+		Assert.True(Active("LevelFailDialog") && game.isGameComplete);
 	}
 
 	[Fact]
@@ -463,8 +463,7 @@ public class GameplayTests : GameTest
 		PlayerPrefs.SetInt("Selected Bus", 3);
 		Level(1);
 		Assert.True(Active("Bus3") && !Active("Bus1") && !Active("ColliderType2") && Active("ColliderType1"));
-		Get("FinalTruck").SetActive(true);
-		Play("wait 0.04");
+		Play("enter Joint Hitch", "wait 0.04");
 		Assert.True(Active("Truck3") && !Active("Truck1") && !Active("Driver"));
 		Assert.True(Active("TruckMeshes") && !Active("InnerView") && Get<BoxCollider>("CheckIn").enabled);
 		Assert.Equal(45, Get("arrowP").transform.eulerAngles.y, 1);
