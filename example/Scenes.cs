@@ -379,8 +379,9 @@ public static class Scenes
 		C<WheelRotate>("Wheel");
 		C<moveTyre>("Tyre");
 		C<RotateCar>("Turntable");
-		C<RotateWheelUsingWheelCollider>("WheelCollider").wheel = O("WheelMesh");
-		EngineHost.FindAny("WheelCollider").AddComponent<WheelCollider>();
+		RotateWheelUsingWheelCollider wheel = C<RotateWheelUsingWheelCollider>("WheelCollider");
+		wheel.gameObject.AddComponent<WheelCollider>();
+		wheel.wheel = O("WheelMesh");
 		TextAnimation typing = C<TextAnimation>("TypingText");
 		typing.gameObject.AddComponent<AudioSource>();
 		(typing.arr, typing.MyText) = ("Drive safe", C<Text>("TypingLabel", canvas));
