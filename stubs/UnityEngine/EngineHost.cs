@@ -89,7 +89,7 @@ namespace UnityEngine
 			nextMouse = false;
 
 			foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
-				if (b.live && !b.started)
+				if (b.live)
 				{
 					b.started = true;
 					Send(b, "Start");
@@ -390,11 +390,13 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Exception inner = e.InnerException;
-				Debug.LogError(inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace);
+				LogException(e.InnerException);
 				return null;
 			}
 		}
+
+		/// <summary>A script's exception is logged and the frame goes on, as in Unity.</summary>
+		static void LogException(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 
 		internal static IEnumerable<MonoBehaviour> Live() => objects.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.live);
 
@@ -404,7 +406,7 @@ namespace UnityEngine
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
 			var routine = new Routine { owner = owner, body = body };
@@ -420,7 +422,7 @@ namespace UnityEngine
 			try { more = routine.body.MoveNext(); }
 			catch (Exception e)
 			{
-				Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+				LogException(e);
 				more = false;
 			}
 			if (!more)
