@@ -22,6 +22,9 @@ public static class Program
 
 public static class Commands
 {
+	/// <summary>Reached only by the store's answer to a paid purchase, never by a tap.</summary>
+	static readonly string[] StoreAnswers = { "PurchaseSuccessful", "LevelUnlocking", "RemoveAdsMech" };
+
 	/// <summary>Runs one command: click, wait, enter, exit, hit, key, mouse, focus or show.</summary>
 	public static void Run(string line, TextWriter output)
 	{
@@ -30,6 +33,9 @@ public static class Commands
 			return;
 		switch (words[0])
 		{
+			case "click" when words.Length >= 3 && StoreAnswers.Contains(words[2]):
+				output.WriteLine(words[2] + " is the store's answer to a paid purchase, not a tap");
+				break;
 			case "click" when words.Length >= 3:
 				GameObject target = GameObject.Find(words[1]);
 				if (target == null)

@@ -227,7 +227,7 @@ public static class Scenes
 		game.LevelCompleteDialog = O("LevelCompleteDialog", canvas, false);
 		game.levelCopmText = C<Text>("LevelCompleteText", game.LevelCompleteDialog);
 		game.WatchVideoDialogue = O("WatchVideoDialogue", canvas, false);
-		game.WatchVideoButton = O("WatchVideoButton", game.WatchVideoDialogue);
+		game.WatchVideoButton = C<Image>("WatchVideoButton", game.WatchVideoDialogue).gameObject;
 		game.loading = Loading(canvas).gameObject;
 		game.controls = game.controlsArr = new[] { O("Controls1", canvas, false), O("Controls2", canvas, false) };
 		game.PauseButton = O("PauseButton", canvas);

@@ -339,7 +339,8 @@ public class GameplayScript : MonoBehaviour
     
 	void WatchvideoOnTimeOver()
 	{
-		TimeOver();
+		WatchVideoDialogue.SetActive(true);
+		Time.timeScale = 0f;
 	}
 
 
@@ -390,8 +391,8 @@ public class GameplayScript : MonoBehaviour
 			}
 			else
 			{
-				// Once the countdown goes below zero this runs the fail screen; TimeOver sets
-				// isGameComplete, so it happens only once per level.
+				// Once the countdown goes below zero this offers the rewarded video with time
+				// stopped, until the player watches it or says no.
 				WatchvideoOnTimeOver();
 			}
 		}

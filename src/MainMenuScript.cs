@@ -276,7 +276,8 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 	public void PurchaseSuccessful(string Id)
 	{
         Debug.Log("into kd add MainMenuScript PurchaseSuccessful id = " + Id);
-        Id.Equals (PELDERIXInAppPurchases.instance.SKUS [0].ID);
+        if (Id.Equals (PELDERIXInAppPurchases.instance.SKUS [0].ID))
+            RemoveAdsMech ();
         inAppSheet.SetActive(false);
     }
 

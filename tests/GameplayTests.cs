@@ -58,13 +58,20 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void TimeOverShowsTheFailDialog()
+	public void TimeOverOffersTheVideoThenNoShowsTheFailDialog()
 	{
 		GameplayScript game = Level(1);
 		Play("wait 119.5");
-		Assert.False(Active("LevelFailDialog"));
-		Play("wait 0.5");
-		Assert.True(Active("LevelFailDialog") && !Active("DashBoard") && !Active("TimeBar") && Playing("LevelFailSound"));
+		Assert.False(Active("WatchVideoDialogue"));
+		Play("wait 1.5");
+		Assert.True(Active("WatchVideoDialogue") && !Active("LevelFailDialog") && !game.isGameComplete && Time.timeScale == 0);
+		Play("click GameplayManager watchvideoClicked", "wait 0.5");
+		Assert.True(!Active("WatchVideoDialogue") && Time.timeScale == 1);
+		Assert.Equal("0 : 59", Get<Text>("TimeText").text);
+		Play("wait 60");
+		Assert.True(Active("WatchVideoDialogue") && !game.isGameComplete);
+		Play("click GameplayManager NoWatchVideoClicked");
+		Assert.True(Active("LevelFailDialog") && !Active("WatchVideoDialogue") && !Active("DashBoard") && !Active("TimeBar") && Playing("LevelFailSound"));
 		Assert.Equal("你没有再指定时间完成任务，时间结束!", game.GameOverText.text);
 		Assert.True(game.isGameComplete && Logged("Analytics: level failed 1"));
 		Play("wait 1.1");
@@ -80,17 +87,6 @@ public class GameplayTests : GameTest
 		Assert.False(Active("LevelFailFuelDialog"));
 		Play("wait 0.5");
 		Assert.True(Active("LevelFailFuelDialog") && !Active("DashBoard") && !Playing("BUS") && !Active("LevelFailDialog"));
-	}
-
-	[Fact]
-	public void VideoGivesSixtySecondsAndNoEndsTheLevel()
-	{
-		GameplayScript game = Level(1);
-		Play("click GameplayManager watchvideoClicked");
-		Assert.Equal(60, game.totalTime, 0);
-		Assert.False(game.isGameComplete);
-		Play("click GameplayManager NoWatchVideoClicked");
-		Assert.True(Active("LevelFailDialog") && game.isGameComplete);
 	}
 
 	[Fact]

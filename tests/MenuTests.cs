@@ -117,8 +117,8 @@ public class MenuTests : GameTest
 		Menu();
 		Assert.True(Active("RemoveAds"));
 		PELDERIXInAppPurchases.answerPaidForTest = true;
-		Play("click oneScene FreeMode", "click BusSelection unlockEveryThing");
-		Assert.False(Get<Button>("RemoveAds").interactable);
+		Play("click MainMenuScript handlerIAPItem remove_ads");
+		Assert.True(PlayerPrefs.GetInt("removeAds") == 1 && !Get<Button>("RemoveAds").interactable);
 		EngineHost.Load(1);
 		EngineHost.Log.Clear();
 		Play("wait 0.1", "click oneScene FreeMode", "click BusSelection BackButtonClicked");
@@ -139,6 +139,7 @@ public class MenuTests : GameTest
 			Play("click BusSelection " + buy);
 			Assert.False(Active("inAppSheet"));
 		}
+		Play("click BusSelection PurchaseSuccessful unlock_everything");
 		Play("click oneScene levelSelection", "click LevelSelection unlockAllLevels", "click MainMenuScript handlerIAPItem remove_ads");
 		Assert.Equal((100, 0, 1), (PlayerPrefs.GetInt("XP"), PlayerPrefs.GetInt("Bus2"), PlayerPrefs.GetInt("TotalLevelsUnlocked", 1)));
 		Assert.Equal(7, EngineHost.Log.Count(line => line.EndsWith(" refused")));
