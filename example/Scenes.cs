@@ -241,7 +241,7 @@ public static class Scenes
 		game.GearButton = C<Image>("GearButton", canvas);
 		game.Map = O("Map", canvas);
 		game.playerdot = O("PlayerDot", game.Map);
-		game.Arrow = O("arrowP");
+		game.Arrow = O("arrowP", bus);
 		ArrowHandlerScript arrow = game.Arrow.AddComponent<ArrowHandlerScript>();
 
 		game.ReverseSound = C<AudioSource>("ReverseSound").gameObject;
@@ -286,7 +286,8 @@ public static class Scenes
 		dropOff.transform.position = new Vector3(-40, 0, 80);
 		DropPassenger drop = Zone<DropPassenger>(dropOff);
 		(drop.parkingfill, drop.PlayerTaxi, drop.FakeCar, drop.MainCamera, drop.PassengerPickingCamera, drop.Passenger, drop.Arrow)
-			= (C<Image>("DropFill", canvas), car, fakeCar, cameraObject, pickupCamera, passenger, game.Arrow);
+			= (C<Image>("DropFill", canvas, false), car, fakeCar, cameraObject, pickupCamera, O("DropOffPassenger", dropOff), game.Arrow);
+		Clips(drop.Passenger, ("Take 001", 3));
 		(drop.PoliceCamera, drop.PoliceCar) = (O("PoliceCamera", null, false), O("PoliceCar", null, false));
 		PassengerPicking pickup = Zone<PassengerPicking>(O("Pickup"));
 		(pickup.parkingfill, pickup.PlayerTaxi, pickup.FakeCar, pickup.MainCamera, pickup.PassengerPickingCamera, pickup.Passenger, pickup.arrow)
@@ -335,7 +336,8 @@ public static class Scenes
 		C<AudioSource>("Colliding").gameObject.AddComponent<Colliding>();
 
 		GasFillingHandler gas = Zone<GasFillingHandler>(O("GasStation"));
-		(gas.gasfilling, gas.gasBar, gas.animCamera, gas.BusCamera, gas.bus) = (C<Image>("GasFill", canvas), O("GasFillBar", canvas, false), O("GasCamera", null, false), cameraObject, bus);
+		(gas.gasBar, gas.animCamera, gas.BusCamera, gas.bus) = (O("GasFillBar", canvas, false), O("GasCamera", null, false), cameraObject, bus);
+		gas.gasfilling = C<Image>("GasFill", gas.gasBar);
 		(gas.xpText, gas.NotEnoughCash) = (C<Text>("GasXP", canvas), O("GasNotEnoughCash", canvas, false));
 
 		CheckPointAtEntrance entrance = Zone<CheckPointAtEntrance>(O("EntranceGate"));
@@ -399,9 +401,9 @@ public static class Scenes
 		ground.AddComponent<BoxCollider>().size = new Vector3(1000, 1, 1000);
 		C<PlaceTargetWithMouse>("ClickTarget");
 
-		enableSelectedTruck truckSelect = C<enableSelectedTruck>("TruckSelect");
-		(truckSelect.TruckMeshes, truckSelect.InnerView, truckSelect.ArrowTarget) = (O("TruckMeshes", null, false), O("InnerView"), arrow);
-		truckSelect.checkInColliders = new[] { O("CheckIn") };
+		enableSelectedTruck truckSelect = finalTruck.AddComponent<enableSelectedTruck>();
+		(truckSelect.TruckMeshes, truckSelect.InnerView, truckSelect.ArrowTarget) = (O("TruckMeshes", finalTruck, false), O("InnerView", finalTruck), arrow);
+		truckSelect.checkInColliders = new[] { O("CheckIn", finalTruck) };
 		truckSelect.checkInColliders[0].AddComponent<BoxCollider>().enabled = false;
 	}
 

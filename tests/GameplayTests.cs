@@ -298,11 +298,13 @@ public class GameplayTests : GameTest
 		Assert.Equal("Take 001", EngineHost.Playing(Get<Animation>("Passenger")));
 		Play("wait 3");
 		Assert.True(Active("Car") && Active("Main Camera") && Active("DropOff") && Active("ObjectiveDialog") && Get("Pickup") == null);
+		Assert.True(Get("DropOffPassenger").activeInHierarchy && !Active("Passenger") && !Active("DropFill"));
 		Assert.Contains(game.objectiveText.text, new[] { "She needs to catch her flight so Hurry Up!!!", "Hurry Up!!! Drive her to the Airport", "Drive the lady to the Airport so she can Catch her flight on time.", "Let's Drive to the Airport and Drop the Lady on time" });
 		Play("wait 1");
 		Assert.Equal(333.43f, Get("arrowP").transform.eulerAngles.y, 1);
 		Play("enter DropOff Car", "wait 3.5");
-		Assert.True(!game.IsGameStarted && !Active("arrowP") && !Active("Car") && Get<Animation>("Passenger")["Take 001"].speed == -1);
+		Assert.True(!game.IsGameStarted && !Active("arrowP") && !Active("Car") && Get<Animation>("DropOffPassenger")["Take 001"].speed == -1);
+		Assert.Equal("Take 001", EngineHost.Playing(Get<Animation>("DropOffPassenger")));
 		Play("wait 3");
 		Assert.True(Active("PoliceCar") && Active("PoliceCamera") && game.IsGameStarted);
 		Play("wait 3");
@@ -311,9 +313,9 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void FuelStationRefillsForHundredXP()
+	public void FuelStationRefillsForHundredXPOnce()
 	{
-		PlayerPrefs.SetInt("XP", 150);
+		PlayerPrefs.SetInt("XP", 250);
 		GameplayScript game = Level(1);
 		game.GasFiller.fillAmount = 0.3f;
 		float time = game.totalTime;
@@ -326,8 +328,12 @@ public class GameplayTests : GameTest
 		Assert.Equal(time + 43, game.totalTime, 0);
 		Assert.False(Get<BoxCollider>("GasStation").enabled || Get<Rigidbody>("BUS").isKinematic);
 		Play("wait 1.1");
-		Assert.Equal((50, "50"), (PlayerPrefs.GetInt("XP"), Get<Text>("GasXP").text));
+		Assert.Equal((150, "150"), (PlayerPrefs.GetInt("XP"), Get<Text>("GasXP").text));
 		Assert.False(Active("GasFillBar"));
+		time = game.totalTime;
+		Play("exit GasStation BUS", "enter GasStation BUS", "wait 8.5");
+		Assert.Equal(150, PlayerPrefs.GetInt("XP"));
+		Assert.Equal(time - 8.5f, game.totalTime, 0);
 	}
 
 	[Fact]
@@ -457,13 +463,16 @@ public class GameplayTests : GameTest
 	public void BusAndTruckFollowTheSelectedBus()
 	{
 		PlayerPrefs.SetInt("Selected Bus", 3);
-		Level(1);
+		PlayerPrefs.SetInt("TotalLevelsUnlocked", 2);
+		Level(2);
+		Play("wait 0.04");
+		Assert.Equal(293.2f, Get("arrowP").transform.eulerAngles.y, 1);
 		Assert.True(Active("Bus3") && !Active("Bus1") && !Active("ColliderType2") && Active("ColliderType1"));
 		Play("enter Joint Hitch", "wait 0.04");
 		Assert.True(Active("Truck3") && !Active("Truck1") && !Active("Driver"));
 		Assert.True(Active("TruckMeshes") && !Active("InnerView") && Get<BoxCollider>("CheckIn").enabled);
-		Assert.Equal(45, Get("arrowP").transform.eulerAngles.y, 1);
-		Get<enableSelectedTruck>("TruckSelect").enabled = false;
+		Assert.Equal(341.57f, Get("arrowP").transform.eulerAngles.y, 1);
+		Get<enableSelectedTruck>("FinalTruck").enabled = false;
 		Assert.True(!Active("TruckMeshes") && Active("InnerView") && !Get<BoxCollider>("CheckIn").enabled);
 		PlayerPrefs.SetInt("Selected Bus", 2);
 		Level(1);

@@ -105,7 +105,7 @@ namespace UnityEngine
 				if (routines.Contains(routine) && routine.frame < frameCount && Ready(routine.body.Current))
 					Step(routine);
 			foreach (var contact in contacts.ToList())
-				if (contact.zone.activeInHierarchy)
+				if (contact.zone.activeInHierarchy && Touching(contact.zone, contact.other))
 					SendAll(contact.zone, "OnTriggerStay", contact.other);
 			foreach (Animator animator in All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Animator>().ToList())
 				if (animator.enabled)
@@ -163,8 +163,12 @@ namespace UnityEngine
 		{
 			Collider collider = other.GetComponent<Collider>();
 			contacts.Add((zone, collider));
-			SendAll(zone, "OnTriggerEnter", collider);
+			if (Touching(zone, collider))
+				SendAll(zone, "OnTriggerEnter", collider);
 		}
+
+		/// <summary>A switched-off collider, the zone's or the other's, gets no trigger enter or stay.</summary>
+		static bool Touching(GameObject zone, Collider other) => zone.GetComponent<Collider>() is { enabled: true } && other is { enabled: true };
 
 		public static void Exit(GameObject zone, GameObject other)
 		{
