@@ -339,6 +339,7 @@ public class GameplayScript : MonoBehaviour
     
 	void WatchvideoOnTimeOver()
 	{
+		if (loading.activeSelf) return;
 		WatchVideoDialogue.SetActive(true);
 		Time.timeScale = 0f;
 	}

@@ -76,6 +76,9 @@ public class GameplayTests : GameTest
 		Assert.True(game.isGameComplete && Logged("Analytics: level failed 1"));
 		Play("wait 1.1");
 		Assert.Equal(0, Get<AudioSource>("LevelFailSound").volume);
+		Play("click GameplayManager restartButtonClicked", "wait 5");
+		Assert.True(Time.timeScale == 1 && !Active("WatchVideoDialogue"));
+		Assert.Equal("1 : 55", Get<Text>("TimeText").text);
 	}
 
 	[Fact]
