@@ -29,6 +29,8 @@ public class CheckPointAtEntrance : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
+        // A pass shorter than the open delay cancels the queued OpenGate and voice line.
+        CancelInvoke();
         closingGate();
     }
     private void OnTriggerStay(Collider other)

@@ -387,8 +387,9 @@ public class GameplayScript : MonoBehaviour
 				totalTime = totalTime - Time.deltaTime;
 				TimeText.text = ToMinuteSeconds(totalTime);
 				// The fuel drains by 0.002 per second of game time, so a full gauge (1.0) empties
-				// after 500 seconds unless it is refilled somewhere else.
-				GasFiller.fillAmount = GasFiller.fillAmount - (0.002f * Time.deltaTime);
+				// after 500 seconds unless it is refilled. Free mode hides the gauge and does not drain it.
+				if (PlayerPrefs.GetInt("FreeMode", 0) == 0)
+					GasFiller.fillAmount = GasFiller.fillAmount - (0.002f * Time.deltaTime);
 			}
 			else
 			{

@@ -45,6 +45,9 @@ public class GasFillingHandler : MonoBehaviour
 	{
 		if (xp >= 100) {
 			yield return new WaitForSeconds (2);
+			// A second entry during the wait finds once set by the first and charges nothing.
+			if (once)
+				yield break;
 			once = true;
 			gasBar.SetActive (true);
 			bus.GetComponent <Rigidbody> ().isKinematic = true;

@@ -44,6 +44,8 @@ public class GameplayTests : GameTest
 		Assert.True(Active("Rain") && Active("ThunderStorm") && PlayerPrefTags.isNightScene);
 		Assert.True(!Active("TimeBar") && !Active("GasBar") && !Active("arrowP") && game.totalTime > 199000);
 		Assert.Contains(Get("BUS").transform.position, game.SpawnPointsFreeMode.Select(s => s.transform.position));
+		Play("wait 501");
+		Assert.False(Active("LevelFailFuelDialog") || game.isGameComplete);
 	}
 
 	[Fact]
@@ -322,7 +324,7 @@ public class GameplayTests : GameTest
 		GameplayScript game = Level(1);
 		game.GasFiller.fillAmount = 0.3f;
 		float time = game.totalTime;
-		Play("enter GasStation BUS", "wait 2.1");
+		Play("enter GasStation BUS", "wait 0.5", "exit GasStation BUS", "enter GasStation BUS", "wait 1.6");
 		Assert.True(Active("GasFillBar") && Active("GasCamera") && Get<Rigidbody>("BUS").isKinematic);
 		Play("wait 3");
 		Assert.True(Get<Image>("GasFill").fillAmount > 0.8f);
@@ -395,7 +397,8 @@ public class GameplayTests : GameTest
 		Play("wait 1");
 		Assert.NotEqual(0, Get("Soldier").transform.position.z);
 		Play("enter Boarding Soldier");
-		Assert.True(!Active("Soldier") && !Get<SWS.splineMove>("Soldier").enabled && Active("SeatedSoldierB1") && !Active("SeatedSoldierA1"));
+		Assert.True(!Active("Soldier") && !Get<SWS.splineMove>("Soldier").enabled && !Active("SeatedSoldierA1") && !Active("SeatedSoldierA2"));
+		Assert.Single(new[] { "SeatedSoldierB1", "SeatedSoldierB2" }, Active);
 		Assert.False(Get<Rigidbody>("ArmyTruck4").isKinematic);
 		Assert.True(Get<Rigidbody>("ArmyTruck3").isKinematic);
 	}
@@ -414,6 +417,8 @@ public class GameplayTests : GameTest
 		Assert.True(!EngineHost.GetBool(Get<Animator>("Gate"), "GateOpen") && EngineHost.GetBool(Get<Animator>("DoorA"), "Close"));
 		Play("wait 2.1");
 		Assert.False(Get<Animator>("DoorA").enabled || EngineHost.GetBool(Get<Animator>("DoorB"), "DoorBClose"));
+		Play("enter EntranceGate BUS", "wait 1", "exit EntranceGate BUS", "wait 4");
+		Assert.False(EngineHost.GetBool(Get<Animator>("Gate"), "GateOpen") || Get<Animator>("DoorA").enabled);
 	}
 
 	[Fact]

@@ -406,6 +406,8 @@ namespace UnityEngine
 
 		internal static void Invoke(MonoBehaviour owner, string methodName, float time) => invokes.Add((owner, methodName, gameTime + time));
 
+		internal static void CancelInvoke(MonoBehaviour owner) => invokes.RemoveAll(i => i.owner == owner);
+
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
 			if (!owner.gameObject.activeInHierarchy)

@@ -117,6 +117,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => EngineHost.Invoke(this, methodName, time);
 
+		public void CancelInvoke() => EngineHost.CancelInvoke(this);
+
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
 
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)EngineHost.Call(this, methodName, null));
