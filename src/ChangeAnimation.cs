@@ -41,13 +41,13 @@ public class ChangeAnimation : MonoBehaviour {
             if (currentBus==3)
             {
                
-                armyPersonNumber = Random.Range(0, armyPersonsTruck1.Length-1);
+                armyPersonNumber = Random.Range(0, armyPersonsTruck1.Length);
                 armyPersonsTruck1[armyPersonNumber].SetActive(true);
             }
             else
             {
               
-                armyPersonNumber = Random.Range(0, armyPersonsTruck2.Length - 1);
+                armyPersonNumber = Random.Range(0, armyPersonsTruck2.Length);
                 armyPersonsTruck2[armyPersonNumber].SetActive(true);
             }
           

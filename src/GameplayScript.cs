@@ -221,6 +221,7 @@ public class GameplayScript : MonoBehaviour
 			if (levelNumber == 3 || levelNumber == 6 || levelNumber == 8 || levelNumber == 14 || levelNumber == 22)
 			{
 				main_cam.GetComponent<Skybox>().material = nightSkyBox;
+				animatedCam.GetComponent<Skybox>().material = nightSkyBox;
 				PlayerPrefTags.isNightScene = true;
 				Rain.SetActive(false);
 				directionalLight.SetActive(false);
