@@ -22,11 +22,11 @@ public class FinalSelectedBus : MonoBehaviour {
 	{
 		// The stored bus number is 1-based and defaults to 1; a value of 0 or above the array
 		// length leaves every bus inactive.
-		int indexCar = PlayerPrefs.GetInt ("Selected Bus",1);
+		int selectedBusNum = PlayerPrefs.GetInt ("Selected Bus",1);
 
         for (int i = 0; i < buses.Length; i++)
         {
-            if (i == indexCar - 1)
+            if (i == selectedBusNum - 1)
             {
                 buses[i].SetActive(true);
             }
@@ -37,7 +37,7 @@ public class FinalSelectedBus : MonoBehaviour {
         }
 
         // Bus 3 is the only one shown without driver and indicators.
-        if (indexCar == 3)
+        if (selectedBusNum == 3)
         {
             Driver.SetActive(false);
             Indicators.SetActive(false);

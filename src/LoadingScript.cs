@@ -58,10 +58,10 @@ public class LoadingScript : MonoBehaviour
 	{
 		float waitTime = 1.0f;
 		Transform blockTr = transform.GetChild(blockNum);
-		Hashtable hTable = new Hashtable();
-		hTable.Add ("x", 1.4); 
-		hTable.Add ("y", 1.4);
-		hTable.Add ("time", waitTime);
+		Hashtable tweenArgs = new Hashtable();
+		tweenArgs.Add ("x", 1.4); 
+		tweenArgs.Add ("y", 1.4);
+		tweenArgs.Add ("time", waitTime);
 		
 		// blockNum cycles 0, 1, 2, 0 over the first three children.
 		if(blockNum == 2)

@@ -258,10 +258,10 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 		// renaming either one breaks the reward. The callback is registered before the video is
 		// shown so it is in place when the video completes.
 		AndroidJavaClass jc = new AndroidJavaClass("org.roid.sharp.ILBridge");
-		string gameOBjName = this.gameObject.name;
+		string gameObjName = this.gameObject.name;
 		string funcName = "addCash";
 		string rewardId = "rewardId";
-		jc.CallStatic("setVideoCompleteCallback", gameOBjName, funcName, rewardId);
+		jc.CallStatic("setVideoCompleteCallback", gameObjName, funcName, rewardId);
 		#endregion
         
         MyAdvertisementManager.OnShowVideoAds();
@@ -354,7 +354,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 	/// Runs on both focus gain and focus loss, so the purchase sheet closes whenever the app leaves
 	/// or returns to the foreground.
 	/// </summary>
-	public void OnApplicationFocus(bool temp)
+	public void OnApplicationFocus(bool hasFocus)
 	{
 		inAppSheet.SetActive (false);
 	}
@@ -507,10 +507,10 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     // 遍历对象身上挂的所有组件
     public void ForeachAllComponent(Transform obj)
     {
-        Component[] ss = obj.GetComponents(typeof(Component));
-        for (int i = 0; i < ss.Length; i++)
+        Component[] components = obj.GetComponents(typeof(Component));
+        for (int i = 0; i < components.Length; i++)
         {
-            print(obj.name + "对象的组件是：" + ss[i].GetType());
+            print(obj.name + "对象的组件是：" + components[i].GetType());
         }
     }
 
@@ -518,10 +518,10 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     void OnShowText(Transform parent)
     {
         // The result includes the parent itself and, by default, only active Text objects.
-        Text[] allParent = parent.transform.GetComponentsInChildren<Text>();
-        for (int i = 0; i < allParent.Length; i++)
+        Text[] texts = parent.transform.GetComponentsInChildren<Text>();
+        for (int i = 0; i < texts.Length; i++)
         {
-            Debug.Log("字体父对象的名字是：" + allParent[i].transform.parent.name + "字体的名字是：" + allParent[i].transform.name + "字体是" + allParent[i].text);
+            Debug.Log("字体父对象的名字是：" + texts[i].transform.parent.name + "字体的名字是：" + texts[i].transform.name + "字体是" + texts[i].text);
         }
     }
 

@@ -62,9 +62,9 @@ public class SplashVideo : MonoBehaviour
 	}
 
 	void OnShowText(Transform parent){
-		Text[] label = parent.transform.GetComponentsInChildren<Text>(); //当然也有GetComponentsInParent方法。
-		for (int k = 0; k < label.Length; k++) {
-			Debug.Log("字体父对象的名字是：" + label[k].transform.parent.name + "字体的名字是：" + label[k].transform.name + "字体是" + label[k].text);
+		Text[] labels = parent.transform.GetComponentsInChildren<Text>(); //当然也有GetComponentsInParent方法。
+		for (int k = 0; k < labels.Length; k++) {
+			Debug.Log("字体父对象的名字是：" + labels[k].transform.parent.name + "字体的名字是：" + labels[k].transform.name + "字体是" + labels[k].text);
 		}
 	}
 

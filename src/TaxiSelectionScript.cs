@@ -120,8 +120,8 @@ public class TaxiSelectionScript : MonoBehaviour,IGSSInAppPurchases,RewardedVide
 		// while that count stays unchanged.
 		selectedlevel=totalLevelsUnlocked-1;
 	
-		int iNum = PlayerPrefs.GetInt("XP",0);
-		XPText.text=iNum.ToString("n0");
+		int xp = PlayerPrefs.GetInt("XP",0);
+		XPText.text=xp.ToString("n0");
 
 		Debug.Log("kd TaxiSelectionScript Start xpText = " + XPText.text);
 
@@ -503,10 +503,10 @@ public class TaxiSelectionScript : MonoBehaviour,IGSSInAppPurchases,RewardedVide
 
 		// Android only: the toast is built through JNI on the current activity and shown on the UI
 		// thread, as Android requires.
-		AndroidJavaObject unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaObject currentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaClass Toast = new AndroidJavaClass("android.widget.Toast");
-		AndroidJavaObject context = unityPlayer.Call<AndroidJavaObject>("getApplicationContext");
-		unityPlayer.Call("runOnUiThread", new AndroidJavaRunnable(()=>{
+		AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
+		currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(()=>{
 			AndroidJavaObject strJava = new AndroidJavaObject("java.lang.String", str.ToString());
 			Toast.CallStatic<AndroidJavaObject>("makeText",context,strJava,Toast.GetStatic<int>("LENGTH_SHORT")).Call("show");
 		}));
