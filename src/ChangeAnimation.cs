@@ -11,7 +11,7 @@ public class ChangeAnimation : MonoBehaviour {
     GameObject ArmyPerson;
     public PathManager[] paths;
     public ArmySettingInTruck[] armyScript;
-    int currenLevel;
+    int currentLevel;
     int currentBus;
     public  GameObject[] armyPersonsTruck1;
     public  GameObject[] armyPersonsTruck2;
@@ -27,7 +27,7 @@ public class ChangeAnimation : MonoBehaviour {
         }
         // This is static, so it is reset at each scene start.
         armyPersonNumber = 0;
-        currenLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
+        currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
     }
     void OnTriggerEnter(Collider other)
     {
@@ -55,7 +55,7 @@ public class ChangeAnimation : MonoBehaviour {
             other.gameObject.SetActive(false);
             // CurrentLevel counts from 1, so armyScript needs one entry per level, and level 1
             // uses index 0.
-            armyScript[currenLevel - 1].startTruck();
+            armyScript[currentLevel - 1].startTruck();
         }
 
         if (gameObject.tag.Equals("SetAnim") && other.gameObject.tag.Equals("ArmyPerson"))
@@ -64,7 +64,7 @@ public class ChangeAnimation : MonoBehaviour {
         }
     }
 
-    IEnumerator MyFunction(GameObject person, float delayTime)
+    IEnumerator HideAfterDelay(GameObject person, float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
         person.SetActive(false);

@@ -36,7 +36,7 @@ public class GasFillingHandler : MonoBehaviour
 			if (xp >= 100) {
 				// At 0.3 per second, the bar goes from 0 to full in about 3.3 s, inside the 5 s
 				// wait.
-				gasfilling.fillAmount += .3f * Time.deltaTime * 1;
+				gasfilling.fillAmount += .3f * Time.deltaTime;
 			}
 		}
 	}
@@ -74,11 +74,11 @@ public class GasFillingHandler : MonoBehaviour
 			PlayerPrefs.SetInt ("XP", xp);
 			gasBar.SetActive (false);
 		} else {
-			StartCoroutine (NotEnoughCashDialgue ());
+			StartCoroutine (NotEnoughCashDialogue ());
 		}
 	}
 
-	IEnumerator NotEnoughCashDialgue ()
+	IEnumerator NotEnoughCashDialogue ()
 	{
 		NotEnoughCash.SetActive (true);
 		yield return new WaitForSeconds (4);
