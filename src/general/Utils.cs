@@ -20,28 +20,22 @@ namespace general
 		public static float getX (float valX)
 		{
 			// The percent step cancels out. On a 1280-wide screen, valX 480 gives 640.
-			float temp = (valX / 960f) * 100f;
-			return (temp / 100f) * Screen.width;
+			float percent = (valX / 960f) * 100f;
+			return (percent / 100f) * Screen.width;
 		}
 
 		public static float getMultiResX (float valX)
 		{
-			float returnVal;
 			// Scales by the current aspect ratio over the 1.5 reference ratio. On a 1920 by 1080
 			// screen, 90 becomes about 107.
-			returnVal = (((valX * 640f) / 960f) * Screen.width / Screen.height);
-
-			return returnVal;
+			return (((valX * 640f) / 960f) * Screen.width / Screen.height);
 		}
 
 		public static float getMultiResY (float valY)
 		{
-			float returnVal;
 			// Inverse of getMultiResX: scales by the 1.5 reference ratio over the current aspect
 			// ratio. On a 1920 by 1080 screen, 90 becomes about 76.
-			returnVal = (((valY * 960f) / 640f) * Screen.height / Screen.width);
-
-			return returnVal;
+			return (((valY * 960f) / 640f) * Screen.height / Screen.width);
 		}
 
 		/// <summary>
@@ -51,8 +45,8 @@ namespace general
 		/// <param name="valY">Value y.</param>
 		public static float getY (float valY)
 		{
-			float temp = (valY / 640f) * 100f;
-			return (temp / 100f) * Screen.height;
+			float percent = (valY / 640f) * 100f;
+			return (percent / 100f) * Screen.height;
 		}
 
 		/// <summary>
@@ -66,14 +60,13 @@ namespace general
 		 
 		public static float percX (float valX)
 		{
-			//temp is in %
-			float temp = (valX / 960f) * 100f;
-			return (temp / 100f) * Screen.width;
+			float percent = (valX / 960f) * 100f;
+			return (percent / 100f) * Screen.width;
 		}
 		public static float percY (float valY)
 		{
-			float temp = (valY / 640f) * 100f;
-			return (temp / 100f) * Screen.height;
+			float percent = (valY / 640f) * 100f;
+			return (percent / 100f) * Screen.height;
 		}
 		public static Vector3 getVector3(Vector3 vect)
 		{
@@ -83,11 +76,7 @@ namespace general
 		}
 		public static void makeMultiresObject(Transform obj)
 		{
-			float temp = obj.localScale.x;
-			float temp1 = obj.localScale.y;
-
-			float xTo = (((temp * 640f) / 960f) * Screen.width / Screen.height);
-			float yTo = (((temp1 * 960f) / 640f) * Screen.width / Screen.height);
+			float xTo = (((obj.localScale.x * 640f) / 960f) * Screen.width / Screen.height);
 
 			// Only the x of scale and position is adjusted; y and z keep their current values.
 			obj.localScale = new Vector3(xTo, obj.localScale.y, obj.localScale.z);
@@ -96,25 +85,17 @@ namespace general
 
 		public static float getMultiObjectX(Transform obj)
 		{
-			float temp = obj.localScale.x;
-
-			float xTo = (((temp * 640f) / 960f) * Screen.width / Screen.height);
-			return xTo;
+			return (((obj.localScale.x * 640f) / 960f) * Screen.width / Screen.height);
 		}
 
 		public static float getMultiObjectY(Transform obj)
 		{
-			float temp = obj.localScale.y;
-			
-			float yTo = (((temp * 960f) / 640f) * Screen.width / Screen.height);
-
-			return yTo;
+			return (((obj.localScale.y * 960f) / 640f) * Screen.width / Screen.height);
 		}
 
 		public static float getMultiObjPosX(float x)
 		{
-			float xpos = ((x * 640f) / 960f) * Screen.width / Screen.height;
-			return xpos;
+			return ((x * 640f) / 960f) * Screen.width / Screen.height;
 		}
 
 
