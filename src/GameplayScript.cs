@@ -124,7 +124,6 @@ public class GameplayScript : MonoBehaviour
 	void Start()
 	{
 		Debug.Log("into jm add GameplayScript Start Sound = " + PlayerPrefs.GetInt("Sound", 1));
-		callonce = false;
 		MainMenuScript.MMadbool = true;
 		if (PlayerPrefs.GetInt("Sound", 1) == 0)         //如果音效为0（关闭）
 		{
@@ -182,7 +181,7 @@ public class GameplayScript : MonoBehaviour
 		{
 
 			levelNumber = PlayerPrefs.GetInt("CurrentLevel", 1);            //GetInt("CurrentLevel",1)返回当前已保存的关卡数，初始化为1(即第一关)
-			CustomAnalytics.logLevelStarted("Level Number", string.Empty + levelNumber + "");
+			CustomAnalytics.logLevelStarted("Level Number", levelNumber.ToString());
 			
 			for (int i = 0; i < levels.Length; i++)
 			{
@@ -429,8 +428,6 @@ public class GameplayScript : MonoBehaviour
 		}
 	}
 
-	bool callonce;
-
 	public void okButtonClicked()
 	{
         Debug.Log("into jm add GameplayScript okButtonClicked");
@@ -659,7 +656,7 @@ public class GameplayScript : MonoBehaviour
         
 		Debug.Log("Showing  Fail AD");
 		HideControls();                                     //撞车后加载HideControls()方法
-		CustomAnalytics.logLevelFailed("Level Number", string.Empty+levelNumber+"");
+		CustomAnalytics.logLevelFailed("Level Number", levelNumber.ToString());
         AdsUtility.showAd(false);
         AdsUtility.showBigBanner(BigBannerPosition.Right);
 		if (PlayerPrefs.GetInt("FreeMode", 0) == 0)         //普通模式的游戏失败
@@ -691,7 +688,7 @@ public class GameplayScript : MonoBehaviour
 		Debug.Log("Showing  Fail AD");
 		HideControls();
 		CustomAnalytics.logDesignEvent("ran out of fuel");
-		CustomAnalytics.logLevelFailed("Level Number", string.Empty+levelNumber+"");
+		CustomAnalytics.logLevelFailed("Level Number", levelNumber.ToString());
 		AdsUtility.showAd(false);
 		if (PlayerPrefs.GetInt("FreeMode", 0) == 0)
 		{
@@ -797,7 +794,7 @@ public class GameplayScript : MonoBehaviour
 			PlayerPrefs.SetInt("TotalLevelsUnlocked", totalLvlCompleted);
 		}
 
-		CustomAnalytics.logLevelCompleted("Level Number", string.Empty + PlayerPrefs.GetInt("CurrentLevel", 1) + "");
+		CustomAnalytics.logLevelCompleted("Level Number", PlayerPrefs.GetInt("CurrentLevel", 1).ToString());
 		// Making the bus kinematic stops physics from moving it after the win.
 		BUS.GetComponent<Rigidbody>().isKinematic = true;
 		//end screen sound

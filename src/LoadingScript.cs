@@ -9,7 +9,6 @@ public class LoadingScript : MonoBehaviour
 	public Texture2D fullProgressBar;
 	public float x, y, width, height;
 	private AsyncOperation async = null;
-	private float val = .1f;
 	void Start()
 	{
 		Debug.Log("into kd add LoadingScript Start");
