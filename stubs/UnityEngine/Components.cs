@@ -124,7 +124,7 @@ namespace UnityEngine
 		{
 			hitInfo = default;
 			float nearest = float.MaxValue;
-			foreach (BoxCollider box in EngineHost.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<BoxCollider>())
+			foreach (BoxCollider box in EngineHost.Active<BoxCollider>())
 			{
 				if (!box.enabled)
 					continue;

@@ -107,7 +107,7 @@ namespace UnityEngine
 			foreach (var contact in contacts.ToList())
 				if (contact.zone.activeInHierarchy && Touching(contact.zone, contact.other))
 					SendAll(contact.zone, "OnTriggerStay", contact.other);
-			foreach (Animator animator in All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Animator>().ToList())
+			foreach (Animator animator in Active<Animator>().ToList())
 				if (animator.enabled)
 					animator.Tick(Time.deltaTime);
 			Broadcast("LateUpdate");
@@ -193,6 +193,9 @@ namespace UnityEngine
 		public static GameObject FindAny(string name) => objects.FirstOrDefault(g => g.name == name);
 
 		public static IEnumerable<GameObject> All() => objects.Where(g => !g.destroyed).ToList();
+
+		/// <summary>The components of type T on the objects that are active in the hierarchy.</summary>
+		internal static IEnumerable<T> Active<T>() => All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
 
 		public static IEnumerable<KeyValuePair<string, object>> Prefs() => PlayerPrefs.values.OrderBy(p => p.Key, StringComparer.Ordinal);
 

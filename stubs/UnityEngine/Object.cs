@@ -17,7 +17,7 @@ namespace UnityEngine
 			=> EngineHost.Instantiate(original, position, rotation);
 
 		public static T FindObjectOfType<T>() where T : Object
-			=> EngineHost.All().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			=> EngineHost.Active<T>().FirstOrDefault();
 	}
 
 	public sealed class GameObject : Object
